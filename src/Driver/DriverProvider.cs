@@ -40,11 +40,7 @@ namespace TranslatorOFF.API.Driver
 				if (Driver != null)
 				{
 					Driver.Quit();
-					Driver = null;
 				}
-
-
-
 			}
 			catch (Exception e)
 			{
